@@ -1,0 +1,184 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using EAD_FINAL;
+namespace EAD_FINAL.Controllers
+{
+    public class HomeController : Controller
+    {
+        public ActionResult Index()
+        {
+            using(DatabasemdfEntities4 a=new DatabasemdfEntities4())
+            {
+                return View(a.LatestProjects.ToList());
+            }
+        }
+        public JsonResult GetResults(string query)
+        {
+            if (query.Equals(""))
+            {
+                return Json(null, JsonRequestBehavior.AllowGet);
+            }
+            using (DatabasemdfEntities4 check = new DatabasemdfEntities4())
+            {
+                var names = check.LatestProjects.FirstOrDefault(x => x.category.Substring(0,query.Length) == query);
+                if (names == null)
+                {
+                    return Json(null, JsonRequestBehavior.AllowGet);
+                }
+                return Json(names.category, JsonRequestBehavior.AllowGet);
+            }
+        }
+        public JsonResult GetAns(string email)
+        {if (email.Equals("")) { return Json(null, JsonRequestBehavior.AllowGet); }
+            using(DatabasemdfEntities check=new DatabasemdfEntities())
+            {
+                var c = check.Customers.FirstOrDefault(x => x.email == email);
+                if (c == null)
+                {
+                    return Json(null, JsonRequestBehavior.AllowGet);
+                }
+                else { return Json(c.secretQuestion, JsonRequestBehavior.AllowGet); }
+            }
+            
+        }
+       [HttpPost]
+       public ActionResult ForgotPassword(ForgetPassword c)
+        {
+            using(DatabasemdfEntities check=new DatabasemdfEntities())
+            {
+                var emailC = check.Customers.FirstOrDefault(x => x.email == c.email);
+               
+                
+                if (emailC == null)
+                {
+                    ViewBag.spam = "No email id exists";
+                    return View(c);
+                }
+                var minnal = check.Customers.FirstOrDefault(x => x.email == c.email && x.secretAnswer == c.Answer);
+
+                if (minnal ==null)
+                {
+                    ViewBag.invalid = true;
+                    return View(c);
+                }
+
+                else
+                {
+
+                    ViewBag.password = emailC.password;
+                    return View();
+                }
+                
+                
+               
+
+            }
+        }
+        public ActionResult ForgotPassword()
+        {
+           
+                return View();
+            
+        }
+        public ActionResult Login()
+        {
+            return View();
+        }
+        [HttpPost]
+        public ActionResult Login(signin c)
+        {
+            using (DatabasemdfEntities check = new DatabasemdfEntities())
+            {
+                var C = check.Customers.FirstOrDefault(x => x.email == c.email && x.password == c.password);
+                
+                if (C!=null)
+                {
+                    using (DatabasemdfEntities3 check1 = new DatabasemdfEntities3())
+                    {
+                        var ad = check1.Admins.FirstOrDefault(x => x.email == c.email);
+                        if (ad != null)
+                        {
+                            Session["admin"] = C.username;
+                            return RedirectToAction("Index", "Admin");
+                        }
+                    }
+                    Session["customer"] = C.username;
+                    return RedirectToAction("Index", "Home");
+                }
+                
+               else
+                {
+                    ViewBag.invalid = "NO";
+                    
+
+                }
+
+            }
+            return View();
+        }
+        public ActionResult SignUp()
+        {
+            return View();
+        }
+        public ActionResult Logout()
+        {
+            Session["customer"] = null;
+            return RedirectToAction("Index", "Home");
+        }
+        [HttpPost]
+       
+        public ActionResult SignUp(Customer c)
+        {
+            using(DatabasemdfEntities check=new DatabasemdfEntities())
+            {
+                var C = check.Customers.FirstOrDefault(x => x.email == c.email);
+                if (C != null)
+                {
+                    ViewBag.emailAlreadyTaken = "No";
+                    return View(c);
+                }
+
+            }
+                c.secretQuestion=Request.Form["SecurityQuestions"];
+           
+
+            if (ModelState.IsValid)
+            {
+                for (int i = 0; i < Request.Files.Count; i++)
+                {
+                    
+                    HttpPostedFileBase file = Request.Files[i];
+                    if (file.FileName.Equals(""))
+                    {
+                        c.path = "default.jpg";
+                    }
+                    else
+                    {
+                        string fname = Path.GetFileName(file.FileName);
+                        file.SaveAs(Server.MapPath("~\\Content\\img\\" + fname));
+                        c.path = fname;
+                    }
+                    
+                }
+                if (c.secretQuestion.Equals("1")) { c.secretQuestion = "What is the name of your first pet?"; }
+                else if (c.secretQuestion.Equals("2")) { c.secretQuestion="What is the name of your first best friend?"; }
+                else if (c.secretQuestion.Equals("3")) { c.secretQuestion = "What is the name of your first love ?"; }
+                else { c.secretQuestion = "What is the first nick name of your child hood?"; }
+                using (DatabasemdfEntities save = new DatabasemdfEntities())
+                {
+                    Session["customer"] = c.username;
+                    save.Customers.Add(c);
+                    save.SaveChanges();
+                    ModelState.Clear();
+                    c = null;
+                    ViewBag.Message = "Succefully Registered.";
+                }
+
+            }
+            return RedirectToAction("Index", "Home");
+        }
+    }
+}
