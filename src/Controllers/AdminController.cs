@@ -48,7 +48,7 @@ namespace EAD_FINAL.Controllers
                         }
                         else { 
                         string fname = Path.GetFileName(file.FileName);
-                        file.SaveAs(Server.MapPath("~\\Content\\img\\portfolio\\" + fname));
+                        file.SaveAs(Server.MapPath("~/Content/img/portfolio/" + fname));
                           
                           a.imageName = fname;
                        }

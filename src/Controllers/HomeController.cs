@@ -158,7 +158,7 @@ namespace EAD_FINAL.Controllers
                     else
                     {
                         string fname = Path.GetFileName(file.FileName);
-                        file.SaveAs(Server.MapPath("~\\Content\\img\\" + fname));
+                        file.SaveAs(Server.MapPath("~/Content/img/" + fname));
                         c.path = fname;
                     }
                     

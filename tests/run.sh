@@ -1,0 +1,50 @@
+#!/bin/bash
+# Starts the site with start.sh, checks its pages and calls with curl, and stops it.
+cd "$(dirname "$0")/.."
+log=$(mktemp) jar=$(mktemp) run=$(date +%s%N) site=http://127.0.0.1:8080 pass=0 fail=0
+./start.sh >"$log" 2>&1 & pid=$!
+until curl -sf -o /dev/null $site/; do
+    kill -0 $pid 2>/dev/null || { cat "$log"; echo "0 passed, 1 failed"; exit 1; }
+    sleep 2
+done
+export PGPASSWORD=ead_final
+q() { psql -qtA -h 127.0.0.1 -U ead_final -d databasemdf -c "$1"; }
+get() { curl -s -L -b "$jar" -c "$jar" "$site/$@"; }
+check() { if eval "$2"; then pass=$((pass + 1)); else fail=$((fail + 1)); echo "FAILED: $1"; fi; }
+signup() { get Home/SignUp -F name=Tester -F username=u$run -F age=30 -F SecurityQuestions=2 -F secretAnswer=rex "$@"; }
+count() { q "SELECT count(*) FROM \"$1\" WHERE $2"; }
+
+# Home page and its JSON calls
+q "INSERT INTO \"LatestProjects\" (\"trainId\", category, \"imageName\") VALUES ('h$run', 'Z${run}cat', 'default.jpg')"
+q "INSERT INTO \"Customers\" (name, username, password, email, age, \"secretQuestion\", \"secretAnswer\") VALUES ('Q', 'q', 'password1', 'q$run@x.com', 20, 'Which?', 'a')"
+check "home page lists a project" 'get | grep -q "h$run Z${run}cat"'
+check "GetResults finds a category by its prefix" '[ "$(get "Home/GetResults?query=Z$run")" = "\"Z${run}cat\"" ]'
+check "GetResults answers nothing to an empty query" '[ -z "$(get "Home/GetResults?query=")" ]'
+check "GetAns gives the question" '[ "$(get "Home/GetAns?email=q$run@x.com")" = "\"Which?\"" ]'
+check "GetAns answers nothing to an unknown email" '[ -z "$(get "Home/GetAns?email=none$run@x.com")" ]'
+
+# Accounts
+check "sign up with a picture" 'signup -F email=u$run@x.com -F password=secret123 -F "picture=@src/Content/img/default.jpg;filename=p$run.jpg" | grep -q "<b>u$run</b>"'
+check "sign up stores the question and the picture" '[ "$(q "SELECT \"secretQuestion\" || path FROM \"Customers\" WHERE email = '"'u$run@x.com'"'")" = "What is the name of your first best friend?p$run.jpg" ] && [ -f src/Content/img/p$run.jpg ]'
+check "sign up with a taken email" 'signup -F email=u$run@x.com -F password=secret123 | grep -q "already registered" && [ $(count Customers "email = '"'u$run@x.com'"'") = 1 ]'
+check "sign up with a short password" 'signup -F email=s$run@x.com -F password=short >/dev/null; [ $(count Customers "email = '"'s$run@x.com'"'") = 0 ]'
+check "log in" 'get Home/Login -d "email=u$run@x.com&password=secret123" | grep -q "<b>u$run</b>"'
+check "log out" 'get Home/Logout | grep -q "<b></b>"'
+check "log in with a wrong password" 'get Home/Login -d "email=u$run@x.com&password=wrong1234" | grep -q "Wrong email or password"'
+check "recover the password" 'get Home/ForgotPassword -d "email=u$run@x.com&Answer=rex" | grep -q "Your password: secret123"'
+check "recover with a wrong answer" 'get Home/ForgotPassword -d "email=u$run@x.com&Answer=cat" | grep -q "Wrong answer"'
+check "recover for an unknown email" 'get Home/ForgotPassword -d "email=none$run@x.com&Answer=rex" | grep -q "No email id exists"'
+
+# Admin
+check "sign up without a picture" 'signup -F email=a$run@x.com -F password=secret123 -F "picture=@/dev/null;filename=" >/dev/null; [ $(count Customers "email = '"'a$run@x.com' AND path = 'default.jpg'"'") = 1 ]'
+q "INSERT INTO \"Admins\" (email) VALUES ('a$run@x.com')"
+check "an admin lands on the admin page" 'get Home/Login -d "email=a$run@x.com&password=secret123" | grep -q "Add a new project"'
+add() { get Admin/AddNewProjects -F "category=C$run" "$@"; }
+check "add a project with an image" 'add -F trainId=t$run -F "image=@src/Content/img/default.jpg;filename=i$run.jpg" | grep -q "was added" && [ -f src/Content/img/portfolio/i$run.jpg ] && get | grep -q "t$run C$run"'
+check "add a project with a taken trainId" 'add -F trainId=t$run >/dev/null; [ $(count LatestProjects "\"trainId\" = '"'t$run'"'") = 1 ]'
+check "add a project without a trainId" 'add -F trainId= | grep -q "Please provide the Train Id" && [ $(count LatestProjects "category = '"'C$run'"'") = 1 ]'
+
+rm -f src/Content/img/p$run.jpg src/Content/img/portfolio/i$run.jpg "$jar"
+kill $pid; wait $pid
+echo "$pass passed, $fail failed"
+[ $fail = 0 ]
