@@ -3,7 +3,8 @@
 cd "$(dirname "$0")/.."
 log=$(mktemp) jar=$(mktemp) run=$(date +%s%N) site=http://127.0.0.1:8080 pass=0 fail=0
 ./start.sh >"$log" 2>&1 & pid=$!
-until curl -sf -o /dev/null $site/; do
+for i in $(seq 600); do
+    curl -sf -o /dev/null $site/ && break
     kill -0 $pid 2>/dev/null || { cat "$log"; echo "0 passed, 1 failed"; exit 1; }
     sleep 2
 done
