@@ -45,7 +45,7 @@ check "add a project with an image" 'add -F trainId=t$run -F "image=@src/Content
 check "add a project with a taken trainId" 'add -F trainId=t$run >/dev/null; [ $(count LatestProjects "\"trainId\" = '"'t$run'"'") = 1 ]'
 check "add a project without a trainId" 'add -F trainId= | grep -q "Please provide the Train Id" && [ $(count LatestProjects "category = '"'C$run'"'") = 1 ]'
 
-rm -f src/Content/img/p$run.jpg src/Content/img/portfolio/i$run.jpg "$jar"
+rm -f src/Content/img/p$run.jpg src/Content/img/portfolio/i$run.jpg "$jar" "$log"
 kill $pid; wait $pid
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]
