@@ -25,27 +25,33 @@ check "GetAns gives the question" '[ "$(get "Home/GetAns?email=q$run@x.com")" = 
 check "GetAns answers nothing to an unknown email" '[ -z "$(get "Home/GetAns?email=none$run@x.com")" ]'
 
 # Accounts
-check "sign up with a picture" 'signup -F email=u$run@x.com -F password=secret123 -F "picture=@src/Content/img/default.jpg;filename=p$run.jpg" | grep -q "<b>u$run</b>"'
-check "sign up stores the question and the picture" '[ "$(q "SELECT \"secretQuestion\" || path FROM \"Customers\" WHERE email = '"'u$run@x.com'"'")" = "What is the name of your first best friend?p$run.jpg" ] && [ -f src/Content/img/p$run.jpg ]'
+check "sign up with a picture" 'signup -F email=u$run@x.com -F password=secret123 -F "picture=@README.md;filename=default.jpg" | grep -q "<b>u$run</b>"'
+p=$(q "SELECT path FROM \"Customers\" WHERE email = 'u$run@x.com'")
+check "sign up stores the question and the picture beside the default one" '[ "$(q "SELECT \"secretQuestion\" FROM \"Customers\" WHERE email = '"'u$run@x.com'"'")" = "What is the name of your first best friend?" ] && cmp -s README.md src/Content/img/$p && git diff --quiet src/Content'
+check "sign up with a page as picture" 'signup -F email=v$run@x.com -F password=secret123 -F "picture=@README.md;filename=v.aspx" | grep -q "Please choose" && [ $(count Customers "email = '"'v$run@x.com'"'") = 0 ]'
 check "sign up with a taken email" 'signup -F email=u$run@x.com -F password=secret123 | grep -q "already registered" && [ $(count Customers "email = '"'u$run@x.com'"'") = 1 ]'
-check "sign up with a short password" 'signup -F email=s$run@x.com -F password=short >/dev/null; [ $(count Customers "email = '"'s$run@x.com'"'") = 0 ]'
+check "sign up with a short password" 'signup -F email=s$run@x.com -F password=short | grep -q "at least 8 characters" && [ $(count Customers "email = '"'s$run@x.com'"'") = 0 ]'
 check "log in" 'get Home/Login -d "email=u$run@x.com&password=secret123" | grep -q "<b>u$run</b>"'
 check "log out" 'get Home/Logout | grep -q "<b></b>"'
 check "log in with a wrong password" 'get Home/Login -d "email=u$run@x.com&password=wrong1234" | grep -q "Wrong email or password"'
-check "recover the password" 'get Home/ForgotPassword -d "email=u$run@x.com&Answer=rex" | grep -q "Your password: secret123"'
+check "recover the password" 'new=$(get Home/ForgotPassword -d "email=u$run@x.com&Answer=rex" | sed -n "s/.*new password: \(.*\)<.*/\1/p") && get Home/Login -d "email=u$run@x.com&password=$new" | grep -q "<b>u$run</b>"'
 check "recover with a wrong answer" 'get Home/ForgotPassword -d "email=u$run@x.com&Answer=cat" | grep -q "Wrong answer"'
 check "recover for an unknown email" 'get Home/ForgotPassword -d "email=none$run@x.com&Answer=rex" | grep -q "No email id exists"'
 
 # Admin
 check "sign up without a picture" 'signup -F email=a$run@x.com -F password=secret123 -F "picture=@/dev/null;filename=" >/dev/null; [ $(count Customers "email = '"'a$run@x.com' AND path = 'default.jpg'"'") = 1 ]'
+add() { get Admin/AddNewProjects -F "category=C$run" "$@"; }
+check "a customer can't add a project" 'add -F trainId=n$run >/dev/null; [ $(count LatestProjects "\"trainId\" = '"'n$run'"'") = 0 ]'
 q "INSERT INTO \"Admins\" (email) VALUES ('a$run@x.com')"
 check "an admin lands on the admin page" 'get Home/Login -d "email=a$run@x.com&password=secret123" | grep -q "Add a new project"'
-add() { get Admin/AddNewProjects -F "category=C$run" "$@"; }
-check "add a project with an image" 'add -F trainId=t$run -F "image=@src/Content/img/default.jpg;filename=i$run.jpg" | grep -q "was added" && [ -f src/Content/img/portfolio/i$run.jpg ] && get | grep -q "t$run C$run"'
+check "add a project with an image" 'add -F trainId=t$run -F "image=@README.md;filename=default.jpg" | grep -q "was added" && i=$(q "SELECT \"imageName\" FROM \"LatestProjects\" WHERE \"trainId\" = '"'t$run'"'") && cmp -s README.md src/Content/img/portfolio/$i && git diff --quiet src/Content && get | grep -q "t$run C$run"'
+check "add a project with a page as image" 'add -F trainId=v$run -F "image=@README.md;filename=v.aspx" | grep -q "Please choose" && [ $(count LatestProjects "\"trainId\" = '"'v$run'"'") = 0 ]'
 check "add a project with a taken trainId" 'add -F trainId=t$run >/dev/null; [ $(count LatestProjects "\"trainId\" = '"'t$run'"'") = 1 ]'
 check "add a project without a trainId" 'add -F trainId= | grep -q "Please provide the Train Id" && [ $(count LatestProjects "category = '"'C$run'"'") = 1 ]'
+check "an admin logs out" 'get Home/Logout | grep -q "<b></b>"'
 
-rm -f src/Content/img/p$run.jpg src/Content/img/portfolio/i$run.jpg "$jar" "$log"
+rm -f src/Content/img/$p src/Content/img/portfolio/$i "$jar" "$log"
+git checkout -q src/Content
 kill $pid; wait $pid
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]

@@ -10,6 +10,10 @@ namespace EAD_FINAL.Controllers
 {
     public class AdminController : Controller
     {
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if (Session["admin"] == null) { filterContext.Result = RedirectToAction("Login", "Home"); }
+        }
       public ActionResult Index()
         {
             
@@ -47,7 +51,12 @@ namespace EAD_FINAL.Controllers
                             a.imageName = "default.jpg";
                         }
                         else { 
-                        string fname = Path.GetFileName(file.FileName);
+                        string fname = Guid.NewGuid() + Path.GetExtension(file.FileName);
+                        if (!new[] { ".jpg", ".jpeg", ".png", ".gif" }.Contains(Path.GetExtension(fname).ToLower()))
+                        {
+                            ModelState.AddModelError("imageName", "*Please choose a .jpg, .jpeg, .png or .gif image.");
+                            return View(a);
+                        }
                         file.SaveAs(Server.MapPath("~/Content/img/portfolio/" + fname));
                           
                           a.imageName = fname;

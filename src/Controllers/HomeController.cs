@@ -17,7 +17,7 @@ namespace EAD_FINAL.Controllers
         }
         public JsonResult GetResults(string query)
         {
-            if (query.Equals(""))
+            if (string.IsNullOrEmpty(query))
             {
                 return Json(null, JsonRequestBehavior.AllowGet);
             }
@@ -32,7 +32,7 @@ namespace EAD_FINAL.Controllers
             }
         }
         public JsonResult GetAns(string email)
-        {if (email.Equals("")) { return Json(null, JsonRequestBehavior.AllowGet); }
+        {if (string.IsNullOrEmpty(email)) { return Json(null, JsonRequestBehavior.AllowGet); }
             using(DatabasemdfEntities check=new DatabasemdfEntities())
             {
                 var c = check.Customers.FirstOrDefault(x => x.email == email);
@@ -68,6 +68,8 @@ namespace EAD_FINAL.Controllers
                 else
                 {
 
+                    emailC.password = Guid.NewGuid().ToString("N").Substring(0, 12);
+                    check.SaveChanges();
                     ViewBag.password = emailC.password;
                     return View();
                 }
@@ -126,6 +128,7 @@ namespace EAD_FINAL.Controllers
         public ActionResult Logout()
         {
             Session["customer"] = null;
+            Session["admin"] = null;
             return RedirectToAction("Index", "Home");
         }
         [HttpPost]
@@ -157,7 +160,12 @@ namespace EAD_FINAL.Controllers
                     }
                     else
                     {
-                        string fname = Path.GetFileName(file.FileName);
+                        string fname = Guid.NewGuid() + Path.GetExtension(file.FileName);
+                        if (!new[] { ".jpg", ".jpeg", ".png", ".gif" }.Contains(Path.GetExtension(fname).ToLower()))
+                        {
+                            ModelState.AddModelError("path", "*Please choose a .jpg, .jpeg, .png or .gif image.");
+                            return View(c);
+                        }
                         file.SaveAs(Server.MapPath("~/Content/img/" + fname));
                         c.path = fname;
                     }
@@ -177,6 +185,10 @@ namespace EAD_FINAL.Controllers
                     ViewBag.Message = "Succefully Registered.";
                 }
 
+            }
+            else
+            {
+                return View(c);
             }
             return RedirectToAction("Index", "Home");
         }
