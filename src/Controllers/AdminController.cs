@@ -35,8 +35,8 @@ namespace EAD_FINAL.Controllers
 
                 using (DatabasemdfEntities4 check = new DatabasemdfEntities4())
                 {
-                    LatestProject checkk = check.LatestProjects.FirstOrDefault(x => x.trainId == a.trainId);
-                    if(checkk!=null)
+                    LatestProject existing = check.LatestProjects.FirstOrDefault(x => x.trainId == a.trainId);
+                    if(existing!=null)
                     {
                         return View(a);
 

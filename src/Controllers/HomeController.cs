@@ -23,12 +23,12 @@ namespace EAD_FINAL.Controllers
             }
             using (DatabasemdfEntities4 check = new DatabasemdfEntities4())
             {
-                var names = check.LatestProjects.FirstOrDefault(x => x.category.Substring(0,query.Length) == query);
-                if (names == null)
+                var project = check.LatestProjects.FirstOrDefault(x => x.category.Substring(0,query.Length) == query);
+                if (project == null)
                 {
                     return Json(null, JsonRequestBehavior.AllowGet);
                 }
-                return Json(names.category, JsonRequestBehavior.AllowGet);
+                return Json(project.category, JsonRequestBehavior.AllowGet);
             }
         }
         public JsonResult GetAns(string email)
@@ -54,12 +54,12 @@ namespace EAD_FINAL.Controllers
                 
                 if (emailC == null)
                 {
-                    ViewBag.spam = "No email id exists";
+                    ViewBag.unknownEmail = "No email id exists";
                     return View(c);
                 }
-                var minnal = check.Customers.FirstOrDefault(x => x.email == c.email && x.secretAnswer == c.Answer);
+                var match = check.Customers.FirstOrDefault(x => x.email == c.email && x.secretAnswer == c.Answer);
 
-                if (minnal ==null)
+                if (match ==null)
                 {
                     ViewBag.invalid = true;
                     return View(c);
@@ -94,20 +94,20 @@ namespace EAD_FINAL.Controllers
         {
             using (DatabasemdfEntities check = new DatabasemdfEntities())
             {
-                var C = check.Customers.FirstOrDefault(x => x.email == c.email && x.password == c.password);
+                var customer = check.Customers.FirstOrDefault(x => x.email == c.email && x.password == c.password);
                 
-                if (C!=null)
+                if (customer!=null)
                 {
                     using (DatabasemdfEntities3 check1 = new DatabasemdfEntities3())
                     {
                         var ad = check1.Admins.FirstOrDefault(x => x.email == c.email);
                         if (ad != null)
                         {
-                            Session["admin"] = C.username;
+                            Session["admin"] = customer.username;
                             return RedirectToAction("Index", "Admin");
                         }
                     }
-                    Session["customer"] = C.username;
+                    Session["customer"] = customer.username;
                     return RedirectToAction("Index", "Home");
                 }
                 
@@ -137,8 +137,8 @@ namespace EAD_FINAL.Controllers
         {
             using(DatabasemdfEntities check=new DatabasemdfEntities())
             {
-                var C = check.Customers.FirstOrDefault(x => x.email == c.email);
-                if (C != null)
+                var existing = check.Customers.FirstOrDefault(x => x.email == c.email);
+                if (existing != null)
                 {
                     ViewBag.emailAlreadyTaken = "No";
                     return View(c);
