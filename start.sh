@@ -6,8 +6,8 @@ dpkg -s mono-complete mono-fastcgi-server4 nginx postgresql >/dev/null 2>&1 || {
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete mono-fastcgi-server4 nginx postgresql
 }
-pg_ctlcluster 15 main status >/dev/null || pg_ctlcluster 15 main start
-until pg_isready -q -h 127.0.0.1; do sleep 1; done
+pg_ctlcluster 15 main status >/dev/null || pg_ctlcluster -o "-c listen_addresses=127.0.0.1" 15 main start
+timeout 60 sh -c 'until pg_isready -q -h 127.0.0.1; do sleep 1; done'
 sql() { su postgres -c "psql -tAc \"$1\""; }
 [ "$(sql "SELECT 1 FROM pg_roles WHERE rolname='ead_final'")" ] || sql "CREATE ROLE ead_final LOGIN PASSWORD 'ead_final'"
 [ "$(sql "SELECT 1 FROM pg_database WHERE datname='databasemdf'")" ] || sql "CREATE DATABASE databasemdf OWNER ead_final"

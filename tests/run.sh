@@ -5,7 +5,7 @@ log=$(mktemp) jar=$(mktemp) run=$(date +%s%N) site=http://127.0.0.1:8080 pass=0 
 ./start.sh >"$log" 2>&1 & pid=$!
 for i in $(seq 600); do
     curl -sf -o /dev/null $site/ && break
-    kill -0 $pid 2>/dev/null || { cat "$log"; echo "0 passed, 1 failed"; exit 1; }
+    kill -0 $pid 2>/dev/null && [ $i != 600 ] || { cat "$log"; curl -s $site/ | head -c 3000; kill $pid 2>/dev/null; echo "0 passed, 1 failed"; exit 1; }
     sleep 2
 done
 export PGPASSWORD=ead_final
